@@ -1,0 +1,50 @@
+using UnityEngine;
+using Xunit;
+
+public class PaintScreenTests
+{
+	internal static string Texture(string painted, int material)
+	{
+		Texture texture = Play.Named(painted).renderer.materials[material].GetTexture(0);
+		return texture == null ? null : texture.name;
+	}
+
+	[Fact]
+	public void SchemeNPutsTexturePair2NMinus2And2NMinus1OnTheBodyAndOtherValuesChangeNothing()
+	{
+		Play.Scene(0);
+		for (int scheme = 1; scheme <= 3; scheme++)
+		{
+			Play.Send("CarColor", "CarPaint", scheme);
+			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 2) + "]", Texture("ExcavatorBody", 1));
+			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 1) + "]", Texture("ExcavatorBody", 2));
+			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 2) + "]", Texture("ExcavatorArm", 0));
+			Assert.Equal(scheme, Play.Game.carColorNumber);
+		}
+		Play.Send("CarColor", "CarPaint", 4);
+		Assert.Equal("ExcavatorTextures[4]", Texture("ExcavatorBody", 1));
+		Assert.Equal(3, Play.Game.carColorNumber);
+	}
+
+	[Fact]
+	public void PlayLoadsTheExcavatorLevelWhileBackAndEscapeLoadTheMenu()
+	{
+		Play.Scene(0);
+		Assert.Contains("ConsoliAds: LogScreen ExcavatorSelection", Play.Log());
+		Play.Send("CarColor", "PlayBtn");
+		Engine.Step(Host.Frame);
+		Assert.Equal(2, Application.loadedLevel);
+
+		Play.Scene(0);
+		Play.Send("CarColor", "BackButton");
+		Engine.Step(Host.Frame);
+		Assert.Equal(1, Application.loadedLevel);
+
+		Play.Scene(0);
+		Engine.Step(Host.Frame);
+		Assert.Equal(0, Application.loadedLevel);
+		Engine.HoldKey(KeyCode.Escape);
+		Engine.Step(Host.Frame);
+		Assert.Equal(1, Application.loadedLevel);
+	}
+}
