@@ -123,6 +123,7 @@ public class Controller : MonoBehaviour {
 				GameObject.Find("FuelSound").audio.Play();
 			}
 		}
+		StartCoroutine(CheckTaskCompletion());
 	}
 
 	IEnumerator hideHelpScreen() {

@@ -592,7 +592,7 @@ public class Controlls: MonoBehaviour
         // The dialog is moved into view and then scaled up from its current scale. resumeBtn
         // scales it back to 0.
         dialogBox.transform.localPosition = new Vector3(-0.004f, 0.004f, 6);
-        iTween.ScaleTo(dialogBox, iTween.Hash("x", 1, "y", 1, "easeType", "islocal", true, iTween.EaseType.linear, "time", 0.1f));
+        iTween.ScaleTo(dialogBox, iTween.Hash("x", 1, "y", 1, "easeType", "islocal", true, iTween.EaseType.linear, "time", 0.1f, "onComplete", "stopEnvironment", "oncompletetarget", gameObject));
 
         // A FinalSceneAds component is added every time a dialog opens. resumeBtn removes one
         // component.
