@@ -51,6 +51,7 @@ public class Controller : MonoBehaviour {
 		GameManager.Instance.pauseStatus=false;
 		GameManager.Instance.gameoverStatus=false;
 		GameManager.Instance.startTimer = false;
+		GameManager.Instance.isTheifCaught=false;
 
 		// The pause and game-over flags are cleared first because SetCurrentCamera does nothing
 		// while either is set.
@@ -402,9 +403,9 @@ public class Controller : MonoBehaviour {
 
 	IEnumerator stopEnvironment() {
 		Debug.Log("Stop Environment called!");
+		AudioListener.pause=true;
 		Time.timeScale=0;
 		yield return new WaitForSeconds(1);
-		AudioListener.pause=true;
 	}
 
 	void resumeEnvironment() {
