@@ -21,9 +21,9 @@ public class ExcavatorLevelTests
 		Play.Send("CarColor", "PlayBtn");
 		Play.Log();
 		Engine.Step(Host.Frame);
-		Assert.Equal("ExcavatorTextures[2]", PaintScreenTests.Texture("ExcavatorBody", 1));
-		Assert.Equal("ExcavatorTextures[3]", PaintScreenTests.Texture("ExcavatorBody", 2));
-		Assert.Equal("ExcavatorTextures[2]", PaintScreenTests.Texture("ExcavatorArm", 0));
+		Assert.Equal("ExcavatorTextures[2]", Play.Texture("ExcavatorBody", 1));
+		Assert.Equal("ExcavatorTextures[3]", Play.Texture("ExcavatorBody", 2));
+		Assert.Equal("ExcavatorTextures[2]", Play.Texture("ExcavatorArm", 0));
 		Assert.Contains("ConsoliAds: LogScreen FinalScene/GamePlay\nConsoliAds: HideBanner", Play.Log());
 	}
 

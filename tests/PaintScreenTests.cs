@@ -3,12 +3,6 @@ using Xunit;
 
 public class PaintScreenTests
 {
-	internal static string Texture(string painted, int material)
-	{
-		Texture texture = Play.Named(painted).renderer.materials[material].GetTexture(0);
-		return texture == null ? null : texture.name;
-	}
-
 	[Fact]
 	public void SchemeNPutsTexturePair2NMinus2And2NMinus1OnTheBodyAndOtherValuesChangeNothing()
 	{
@@ -16,13 +10,13 @@ public class PaintScreenTests
 		for (int scheme = 1; scheme <= 3; scheme++)
 		{
 			Play.Send("CarColor", "CarPaint", scheme);
-			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 2) + "]", Texture("ExcavatorBody", 1));
-			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 1) + "]", Texture("ExcavatorBody", 2));
-			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 2) + "]", Texture("ExcavatorArm", 0));
+			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 2) + "]", Play.Texture("ExcavatorBody", 1));
+			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 1) + "]", Play.Texture("ExcavatorBody", 2));
+			Assert.Equal("ExcavatorTextures[" + (2 * scheme - 2) + "]", Play.Texture("ExcavatorArm", 0));
 			Assert.Equal(scheme, Play.Game.carColorNumber);
 		}
 		Play.Send("CarColor", "CarPaint", 4);
-		Assert.Equal("ExcavatorTextures[4]", Texture("ExcavatorBody", 1));
+		Assert.Equal("ExcavatorTextures[4]", Play.Texture("ExcavatorBody", 1));
 		Assert.Equal(3, Play.Game.carColorNumber);
 	}
 

@@ -57,6 +57,13 @@ static class Play
 		return Engine.Named(name).transform.localPosition;
 	}
 
+	/// <summary>The name of the texture on that material of the object, or null.</summary>
+	public static string Texture(string painted, int material)
+	{
+		Texture texture = Engine.Named(painted).renderer.materials[material].GetTexture(0);
+		return texture == null ? null : texture.name;
+	}
+
 	public static bool CameraOn(string camera)
 	{
 		return Engine.Named(camera).camera.enabled;
