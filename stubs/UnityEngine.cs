@@ -320,7 +320,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static float deltaTime { get; internal set; }
 	}
 
 	public static class Mathf
@@ -449,8 +448,7 @@ namespace UnityEngine
 		{
 			LoadPending();
 			frame++;
-			Time.deltaTime = seconds * Time.timeScale;
-			Time.timeSinceLevelLoad += Time.deltaTime;
+			Time.timeSinceLevelLoad += seconds * Time.timeScale;
 			List<MonoBehaviour> behaviours = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour behaviour in behaviours)
 				if (!behaviour.started && behaviour.isActiveAndEnabled)
@@ -462,7 +460,7 @@ namespace UnityEngine
 				if (behaviour.started && behaviour.isActiveAndEnabled)
 					Call(behaviour, "Update");
 			foreach (Routine routine in routines.ToList())
-				if (routine.frame < frame && Time.timeSinceLevelLoad >= routine.resumeAt && routines.Contains(routine))
+				if (routine.frame < frame && Time.timeSinceLevelLoad >= routine.resumeAt)
 					Resume(routine);
 			heldKeys.Clear();
 			LoadPending();
