@@ -86,7 +86,7 @@ public static class Host
 			if (part is tk2dTextMesh)
 				holds += ", text \"" + ((tk2dTextMesh)part).text + "\"";
 			if (part is Renderer)
-				holds = "textures " + string.Join(", ", ((Renderer)part).materials.Select(m => m.GetTexture(0) == null ? "none" : m.GetTexture(0).name));
+				holds = "textures " + string.Join(", ", ((Renderer)part).materials.Select(m => m.GetTexture("_MainTex") == null ? "none" : m.GetTexture("_MainTex").name));
 			if (part is Collider)
 				holds = "size " + ((Collider)part).size;
 			if (part is Rigidbody)

@@ -297,17 +297,17 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
+		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
-		public void SetTexture(int nameID, Texture value)
+		public void SetTexture(string propertyName, Texture value)
 		{
-			textures[nameID] = value;
+			textures[propertyName] = value;
 		}
 
-		public Texture GetTexture(int nameID)
+		public Texture GetTexture(string propertyName)
 		{
 			Texture texture;
-			textures.TryGetValue(nameID, out texture);
+			textures.TryGetValue(propertyName, out texture);
 			return texture;
 		}
 	}

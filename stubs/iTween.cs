@@ -1,7 +1,7 @@
 // Stand-in for iTween, the tweening plug-in: Hash, MoveTo and ScaleTo as the scripts call them. The
 // motion itself is drawing, so the end value is applied at once; then "oncomplete" is sent to
-// "oncompletetarget", else to the moved object. Keys are read whatever their case, and a pair whose
-// key is not a name is kept but read by nothing, as the plug-in takes any key.
+// "oncompletetarget", else to the moved object. Each pair of Hash is a name and its value; names are
+// read whatever their case, and a name that is not a string throws.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -14,7 +14,7 @@ public class iTween
 	{
 		Hashtable hash = new Hashtable();
 		for (int i = 0; i + 1 < args.Length; i += 2)
-			hash[args[i]] = args[i + 1];
+			hash[(string)args[i]] = args[i + 1];
 		return hash;
 	}
 
@@ -57,7 +57,7 @@ public class iTween
 	static object Read(Hashtable args, string key)
 	{
 		foreach (DictionaryEntry pair in args)
-			if (pair.Key is string && string.Equals((string)pair.Key, key, StringComparison.OrdinalIgnoreCase))
+			if (string.Equals((string)pair.Key, key, StringComparison.OrdinalIgnoreCase))
 				return pair.Value;
 		return null;
 	}

@@ -63,6 +63,12 @@ public class ExcavatorLevelTests
 		Assert.True(Play.Shown("AdPanel1"));
 		Assert.Contains("ConsoliAds: ShowInterstitial 1", Play.Log());
 
+		Play.Scene(2, 1, 2);
+		Host.Wait(158);
+		Play.Send("Controlls", "loadCars", 1);
+		Host.Wait(3.1f);
+		Assert.True(Play.Game.gameoverStatus);
+
 		Play.Scene(2, 1, 1);
 		Host.Wait(2);
 		Assert.Equal(220, Play.Game.timerTime);

@@ -60,7 +60,7 @@ static class Play
 	/// <summary>The name of the texture on that material of the object, or null.</summary>
 	public static string Texture(string painted, int material)
 	{
-		Texture texture = Engine.Named(painted).renderer.materials[material].GetTexture(0);
+		Texture texture = Engine.Named(painted).renderer.materials[material].GetTexture("_MainTex");
 		return texture == null ? null : texture.name;
 	}
 

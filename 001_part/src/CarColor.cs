@@ -34,25 +34,25 @@ public class CarColor: MonoBehaviour
 			if (paintNo == 1)
 			{
 				Debug.Log ("ChangeTexture");
-				ExcavatorBody.renderer.materials [1].SetTexture (0, ExcavatorTextures [0]);
-				ExcavatorBody.renderer.materials [2].SetTexture (0, ExcavatorTextures [1]);
-				ExcavatorArm.renderer.material.SetTexture (0, ExcavatorTextures [0]);
+				ExcavatorBody.renderer.materials [1].SetTexture ("_MainTex", ExcavatorTextures [0]);
+				ExcavatorBody.renderer.materials [2].SetTexture ("_MainTex", ExcavatorTextures [1]);
+				ExcavatorArm.renderer.material.SetTexture ("_MainTex", ExcavatorTextures [0]);
 				GameManager.Instance.carColorNumber = 1;
 			}
 			else if(paintNo == 2)
 			{
 				Debug.Log ("ChangeTexture1");
-				ExcavatorBody.renderer.materials [1].SetTexture (0, ExcavatorTextures [2]);
-				ExcavatorBody.renderer.materials [2].SetTexture (0, ExcavatorTextures [3]);
-				ExcavatorArm.renderer.material.SetTexture (0, ExcavatorTextures [2]);
+				ExcavatorBody.renderer.materials [1].SetTexture ("_MainTex", ExcavatorTextures [2]);
+				ExcavatorBody.renderer.materials [2].SetTexture ("_MainTex", ExcavatorTextures [3]);
+				ExcavatorArm.renderer.material.SetTexture ("_MainTex", ExcavatorTextures [2]);
 				GameManager.Instance.carColorNumber = 2;
 			}
 			else if (paintNo == 3)
 			{
 				Debug.Log ("ChangeTexture2");
-				ExcavatorBody.renderer.materials [1].SetTexture (0, ExcavatorTextures [4]);
-				ExcavatorBody.renderer.materials [2].SetTexture (0, ExcavatorTextures [5]);
-				ExcavatorArm.renderer.material.SetTexture (0, ExcavatorTextures [4]);
+				ExcavatorBody.renderer.materials [1].SetTexture ("_MainTex", ExcavatorTextures [4]);
+				ExcavatorBody.renderer.materials [2].SetTexture ("_MainTex", ExcavatorTextures [5]);
+				ExcavatorArm.renderer.material.SetTexture ("_MainTex", ExcavatorTextures [4]);
 				GameManager.Instance.carColorNumber = 3;
 			}
 		}

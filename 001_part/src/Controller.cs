@@ -290,7 +290,7 @@ public class Controller : MonoBehaviour {
 		// Time scale is restored before the dialog slides out, otherwise the tween could not move.
 		Time.timeScale=1;
 		AudioListener.pause=false;
-		iTween.MoveTo (dialogBox, iTween.Hash ("position", new Vector3 (-8, dialogBox.transform.position.y, dialogBox.transform.position.z), "easeType", "islocal",true,iTween.EaseType.easeOutBounce,"time", 0.5f,"onComplete","resetFinalDialog","oncompletetarget",this.gameObject));
+		iTween.MoveTo (dialogBox, iTween.Hash ("position", new Vector3 (-8, dialogBox.transform.position.y, dialogBox.transform.position.z), "easeType",iTween.EaseType.easeOutBounce,"islocal",true,"time", 0.5f,"onComplete","resetFinalDialog","oncompletetarget",this.gameObject));
 	}
 
 	void mainMenuBtn() {

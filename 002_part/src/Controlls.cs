@@ -281,9 +281,9 @@ public class Controlls: MonoBehaviour
         {
             
             // Remaining seconds = lapTime minus the elapsed time, truncated. Example: lapTime 160
-            // at 35.7 s elapsed gives 124. The countdown only runs in selectedMode 2. Abs turns
-            // time past the limit back into a positive count.
-            GameManager.Instance.timerTime = (int)Mathf.Abs((Time.timeSinceLevelLoad - initialTime) - lapTime);
+            // at 35.7 s elapsed gives 124. The countdown only runs in selectedMode 2. Time past the
+            // limit gives zero or less, which ends the game.
+            GameManager.Instance.timerTime = (int)(lapTime - (Time.timeSinceLevelLoad - initialTime));
             // The fuel warning sound plays only once per level, when fewer than 30 seconds remain.
             if (GameManager.Instance.timerTime < 30 && isFuelReserve == false)
             {
@@ -574,8 +574,8 @@ public class Controlls: MonoBehaviour
             pauseText.SetActive(false);
             resumeBtnObj.SetActive(false);
 
-            // currentLevel has already been incremented at this point, so this check is true after
-            // winning level 9.
+            // gameWin advances currentLevel only after this call, so this check is true after
+            // winning level 10, the last one.
             if (GameManager.Instance.currentLevel == 10)
             {
               
@@ -592,7 +592,7 @@ public class Controlls: MonoBehaviour
         // The dialog is moved into view and then scaled up from its current scale. resumeBtn
         // scales it back to 0.
         dialogBox.transform.localPosition = new Vector3(-0.004f, 0.004f, 6);
-        iTween.ScaleTo(dialogBox, iTween.Hash("x", 1, "y", 1, "easeType", "islocal", true, iTween.EaseType.linear, "time", 0.1f, "onComplete", "stopEnvironment", "oncompletetarget", gameObject));
+        iTween.ScaleTo(dialogBox, iTween.Hash("x", 1, "y", 1, "easeType", iTween.EaseType.linear, "islocal", true, "time", 0.1f, "onComplete", "stopEnvironment", "oncompletetarget", gameObject));
 
         // A FinalSceneAds component is added every time a dialog opens. resumeBtn removes one
         // component.
@@ -610,7 +610,7 @@ public class Controlls: MonoBehaviour
             AudioListener.pause = false;
             // When the scale-down finishes, resetFinalDialog turns back on the texts that
             // showDialog had hidden.
-            iTween.ScaleTo(dialogBox, iTween.Hash("x", 0, "y", 0, "easeType", "islocal", true, iTween.EaseType.linear, "time", 0.2f, "onComplete", "resetFinalDialog", "oncompletetarget", gameObject));
+            iTween.ScaleTo(dialogBox, iTween.Hash("x", 0, "y", 0, "easeType", iTween.EaseType.linear, "islocal", true, "time", 0.2f, "onComplete", "resetFinalDialog", "oncompletetarget", gameObject));
             Destroy(GameObject.Find("ResettingObject").GetComponent("FinalSceneAds"));
 
             adObj[0].SetActive(false);
@@ -630,7 +630,7 @@ public class Controlls: MonoBehaviour
     public virtual void replayBtn()
     {
         // This undoes the increment from gameWin, so that replay loads the same level.
-        if (gameStatus == "win")
+        if (gameStatus == "win" && !GameManager.Instance.rateUsTrue)
             GameManager.Instance.currentLevel = GameManager.Instance.currentLevel - 1;
 
         if (!GameManager.Instance.rateUsTrue)
