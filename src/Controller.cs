@@ -234,12 +234,12 @@ public class Controller : MonoBehaviour {
 		// "trackcounter" holds the highest unlocked level, capped at 6. It moves up by at most one
 		// per win. For example, a stored 2 and a won level 2 give currentLevel 3 and a new value
 		// of 3.
-		int temp = PlayerPrefs.GetInt("trackcounter", 0);
+		int counter = PlayerPrefs.GetInt("trackcounter", 0);
 		
-		if (temp < 6) {
-			if (GameManager.Instance.currentLevel > temp) {
-				temp++;				
-				PlayerPrefs.SetInt("trackcounter", temp);				
+		if (counter < 6) {
+			if (GameManager.Instance.currentLevel > counter) {
+				counter++;				
+				PlayerPrefs.SetInt("trackcounter", counter);				
 			}	
 		}
 		GameObject.Find("Main_Object").AddComponent("FinalSceneAds");
@@ -319,8 +319,6 @@ public class Controller : MonoBehaviour {
 	}
 
 	IEnumerator CheckTaskCompletion() {
-		float temp = frontWheel.transform.position.x;
-
 		Vector3 frontWheelV = new Vector3(frontWheel.transform.position.x,frontWheel.transform.position.y,frontWheel.transform.position.z);
 		Vector3 rareWheelV = new Vector3(rareWheel.transform.position.x,rareWheel.transform.position.y,rareWheel.transform.position.z);
 		 
