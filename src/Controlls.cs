@@ -271,7 +271,7 @@ public class Controlls: MonoBehaviour
         
         // Zero or below, while counting, ends the game. gameOver clears countingStatus, so this
         // branch runs only once.
-        if (!(GameManager.Instance.timerTime >= 1) && GameManager.Instance.countingStatus)
+        if (GameManager.Instance.timerTime < 1 && GameManager.Instance.countingStatus)
         {
             speedZero = true;
             gameOver();
@@ -329,7 +329,7 @@ public class Controlls: MonoBehaviour
 
             // The arm pitch is kept between -40 and 0 degrees. The bucket turns opposite to the
             // arm, so the bucket stays level relative to the ground.
-            if (!(x <= -40))
+            if (x > -40)
             {
 
                 ExLoader.transform.localEulerAngles = ExLoader.transform.localEulerAngles - new Vector3(1, 0, 0);
@@ -343,7 +343,7 @@ public class Controlls: MonoBehaviour
             float x = ExLoader.transform.localEulerAngles.x;
             x = (x <= 180 ? x : x - 360);
 
-            if (!(x >= 0))
+            if (x < 0)
             {
 
                 ExLoader.transform.localEulerAngles = ExLoader.transform.localEulerAngles + new Vector3(1, 0, 0);
@@ -671,7 +671,7 @@ public class Controlls: MonoBehaviour
 
     public virtual bool isGamePaused()
     {
-        return (GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus) ? (true) : (false);
+        return GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus;
     }
 
     public virtual void loadCars(int num)
