@@ -380,12 +380,12 @@ public class Controlls: MonoBehaviour
     {
         // Both the front and rear wheels must be inside the trigger bounds, which means the whole
         // truck has to be inside the LevelTutorial area.
-        Vector3 pos_1 = new Vector3(frontWheel.transform.position.x, frontWheel.transform.position.y, frontWheel.transform.position.z);
-        Vector3 pos_2 = new Vector3(rareWheel.transform.position.x, rareWheel.transform.position.y, rareWheel.transform.position.z);
+        Vector3 frontWheelV = new Vector3(frontWheel.transform.position.x, frontWheel.transform.position.y, frontWheel.transform.position.z);
+        Vector3 rareWheelV = new Vector3(rareWheel.transform.position.x, rareWheel.transform.position.y, rareWheel.transform.position.z);
 
         if (GameManager.Instance.countingStatus == true && GameObject.Find("LevelTutorial") != null)
-            if (GameObject.Find("LevelTutorial").collider.bounds.Contains(pos_1))
-                if (GameObject.Find("LevelTutorial").collider.bounds.Contains(pos_2))
+            if (GameObject.Find("LevelTutorial").collider.bounds.Contains(frontWheelV))
+                if (GameObject.Find("LevelTutorial").collider.bounds.Contains(rareWheelV))
                     if (GameObject.Find("LevelTutorial").tag != "complete")
                     {
                         // The tag marks the trigger as used, so this block runs only once per
