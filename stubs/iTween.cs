@@ -12,7 +12,7 @@ public class iTween
 
 	public static Hashtable Hash(params object[] args)
 	{
-		Hashtable hash = new Hashtable();
+		Hashtable hash = new Hashtable(StringComparer.OrdinalIgnoreCase);
 		for (int i = 0; i + 1 < args.Length; i += 2)
 			hash[(string)args[i]] = args[i + 1];
 		return hash;
@@ -21,10 +21,10 @@ public class iTween
 	/// <summary>To "position", or to "x", "y" and "z", local with "islocal".</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		bool local = true.Equals(Read(args, "islocal"));
+		bool local = true.Equals(args["islocal"]);
 		Vector3 end = local ? target.transform.localPosition : target.transform.position;
-		if (Read(args, "position") is Vector3)
-			end = (Vector3)Read(args, "position");
+		if (args["position"] is Vector3)
+			end = (Vector3)args["position"];
 		end = new Vector3(Number(args, "x", end.x), Number(args, "y", end.y), Number(args, "z", end.z));
 		if (local)
 			target.transform.localPosition = end;
@@ -43,22 +43,14 @@ public class iTween
 
 	static void Complete(GameObject target, Hashtable args)
 	{
-		string method = Read(args, "oncomplete") as string;
+		string method = args["oncomplete"] as string;
 		if (method != null)
-			((Read(args, "oncompletetarget") as GameObject) ?? target).SendMessage(method);
+			((args["oncompletetarget"] as GameObject) ?? target).SendMessage(method);
 	}
 
 	static float Number(Hashtable args, string key, float otherwise)
 	{
-		object value = Read(args, key);
+		object value = args[key];
 		return value == null ? otherwise : Convert.ToSingle(value);
-	}
-
-	static object Read(Hashtable args, string key)
-	{
-		foreach (DictionaryEntry pair in args)
-			if (string.Equals((string)pair.Key, key, StringComparison.OrdinalIgnoreCase))
-				return pair.Value;
-		return null;
 	}
 }
